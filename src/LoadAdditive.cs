@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class LoadAdditive : MonoBehaviour {
+
+	void Awake()
+	{
+		Application.LoadLevelAdditive(3);
+	}
+}
