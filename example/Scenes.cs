@@ -89,7 +89,7 @@ static class Scenes
 		GameObject pauseMenu = pause.AddComponent<PauseManager>().PauseMenu = Obj("PauseMenu", pause, active: false);
 		pauseMenu.AddComponent<LoadOnCLickUnpause>().loadingImage = Add<Image>("Loading", pauseMenu, false).gameObject;
 		Box(Obj("Background", x: 400, y: 240), 800, 480).transform.position = new Vector3(400, 240, 10);
-		Box(Obj("ShootBoundary", x: 100, y: 240), 200, 200);
+		Box(Obj("ShootBoundary", x: 100, y: 240), 200, 200).transform.position = new Vector3(100, 240, -1);
 		Box(Obj("Boundary", x: 400, y: 240), 1000, 700).AddComponent<DestroyByBoundary>();
 		Obj("EventSystem").AddComponent<EventSystem>();
 		MainCamera();
@@ -133,7 +133,7 @@ static class Scenes
 		enemy.HP = EnemyHP[kind];
 		enemy.fireRate = 1;
 		enemy.moneyAmount = 10 + 5 * kind;
-		enemy.damageDealt = 10 + 2 * kind;
+		enemy.damageDealt = 20 + 5 * kind;
 		enemy.AnimDead = new AnimationClip { name = "Dead", length = 1 };
 		zombie.AddComponent<Rigidbody>();
 		zombie.AddComponent<Animator>();

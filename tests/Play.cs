@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -15,12 +16,17 @@ static class Play
 		string file = Path.Combine(Directory.CreateTempSubdirectory().FullName, "PlayerPrefs.txt");
 		if (saved != null)
 			File.WriteAllText(file, saved);
+		return Capture(() => Program.Run(new StringReader(string.Join("\n", commands)), file));
+	}
+
+	public static string Capture(Action action)
+	{
 		TextWriter console = Console.Out;
 		var output = new StringWriter();
 		Console.SetOut(output);
 		try
 		{
-			Program.Run(new StringReader(string.Join("\n", commands)), file);
+			action();
 		}
 		finally
 		{
@@ -29,13 +35,25 @@ static class Play
 		return output.ToString().Replace("\r", "");
 	}
 
-	// Commands that start a level with the defaults saved and the starting panel already seen.
-	public static string[] Level(int level, params string[] then)
+	public static string[] Level(int level)
 	{
-		string[] start = { "click Menu LoadScene Level " + level, "wait 0.1" };
-		string[] all = new string[start.Length + then.Length];
-		start.CopyTo(all, 0);
-		then.CopyTo(all, start.Length);
-		return all;
+		return new[] { "click Menu LoadScene Level " + level, "wait 0.1" };
+	}
+
+	// One pistol shot toward the field, then the bullet reported on the first enemy's head or body.
+	public static string[] Shoot(string part, int times = 1)
+	{
+		return Enumerable.Repeat(new[] { "mouse 400 300", "fire on", "wait 0.1", "fire off", "touch Bullet(Clone) " + part, "wait 0.5" }, times).SelectMany(c => c).ToArray();
+	}
+
+	// An enemy left at the barricade breaks it and kills the player.
+	public static string[] Lose(string enemy)
+	{
+		return new[] { "wait 2", "touch " + enemy + " Barricade", "wait 15" };
+	}
+
+	public static int Count(string text, string part)
+	{
+		return text.Split(part).Length - 1;
 	}
 }

@@ -131,7 +131,12 @@ namespace UnityEngine
 
 	public static class Random
 	{
-		static readonly System.Random source = new System.Random();
+		static System.Random source = new System.Random(1);
+
+		internal static void Seed(int seed)
+		{
+			source = new System.Random(seed);
+		}
 
 		public static int Range(int min, int max)
 		{
