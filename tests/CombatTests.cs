@@ -24,7 +24,7 @@ public class CombatTests
 	[Fact]
 	public void ShotFliesTowardThePointerAtTheFireRate()
 	{
-		string output = Play.Run(Play.Defaults, [.. Play.Level(1), "mouse 400 300", "fire on", "wait 0.1", "fire off", "show Bullet(Clone)", "show PlayerPistol", "show Ammo1Text",
+		string output = Play.Run(Play.Defaults, [.. Play.Level(1), .. Play.Fire, "show Bullet(Clone)", "show PlayerPistol", "show Ammo1Text",
 			"fire on", "wait 1.1", "fire off", "show Ammo1Text"]);
 		Assert.Contains("sound: GlockSound\nBullet(Clone): active", output);
 		Assert.Contains("velocity: (294.17, 58.83, 0.00)", output);
@@ -95,14 +95,14 @@ public class CombatTests
 	public void BodyHitDamageFollowsTheEquippedWeaponAndLevel(int slot, string weapon, int level, float damage)
 	{
 		string saved = Play.Defaults + "Slot" + slot + " = " + weapon + "\nPistol" + weapon.Substring(6) + "Level = " + level + "\n";
-		Play.Run(saved, [.. Play.Level(1), "wait 1", "click HUDCanvas ChangeWeapon weapon" + slot, "wait 0.1", "mouse 400 300", "fire on", "wait 0.1", "fire off", "touch Bullet(Clone) Body"]);
+		Play.Run(saved, [.. Play.Level(1), "wait 1", "click HUDCanvas ChangeWeapon weapon" + slot, "wait 0.1", .. Play.Fire, "touch Bullet(Clone) Body"]);
 		Assert.Equal(damage, GameObject.Find("Bullet(Clone)").GetComponent<DestroyByContact>().damage, 3);
 	}
 
 	[Fact]
 	public void UnknownWeaponKeepsTheBulletsLastDamage()
 	{
-		Play.Run(Play.Defaults + "Slot2 = weapon9\n", [.. Play.Level(1), "wait 1", "mouse 400 300", "fire on", "wait 0.1", "fire off", "touch Bullet(Clone) Barricade",
+		Play.Run(Play.Defaults + "Slot2 = weapon9\n", [.. Play.Level(1), "wait 1", .. Play.Fire, "touch Bullet(Clone) Barricade",
 			"click HUDCanvas ChangeWeapon weapon2", "touch Bullet(Clone) Body"]);
 		Assert.Equal(11f, GameObject.Find("Bullet(Clone)").GetComponent<DestroyByContact>().damage, 3);
 	}
@@ -110,7 +110,7 @@ public class CombatTests
 	[Fact]
 	public void HeadHitDoublesDamageBleedsAndRemovesTheBullet()
 	{
-		string output = Play.Run(Play.Defaults, [.. Play.Level(10), "wait 1", "mouse 400 300", "fire on", "wait 0.1", "fire off", "touch Bullet(Clone) Head", "wait 0.02",
+		string output = Play.Run(Play.Defaults, [.. Play.Level(10), "wait 1", .. Play.Fire, "touch Bullet(Clone) Head", "wait 0.02",
 			"tag Bullet", "show HealthBar", "tag Untagged", "wait 0.4", "tag Untagged"]);
 		Assert.Contains("sound: GlockSound\n\nHealthBar: active", output);
 		Assert.Contains("sprite: color RGBA(0.440, 0.560, 0.000, 0.998), scale (0.56, 0.10, 1.00)", output);
@@ -121,7 +121,7 @@ public class CombatTests
 	[Fact]
 	public void BoundaryRemovesOnlyBulletsLeavingIt()
 	{
-		string output = Play.Run(Play.Defaults, [.. Play.Level(1), "mouse 400 300", "fire on", "wait 0.1", "fire off", "leave Boundary Bullet(Clone)", "leave Boundary PlayerBody",
+		string output = Play.Run(Play.Defaults, [.. Play.Level(1), .. Play.Fire, "leave Boundary Bullet(Clone)", "leave Boundary PlayerBody",
 			"wait 0.02", "tag Bullet", "tag Player"]);
 		Assert.EndsWith("sound: GlockSound\n\nPlayerBody\n", output);
 	}

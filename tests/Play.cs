@@ -40,10 +40,13 @@ static class Play
 		return new[] { "click Menu LoadScene Level " + level, "wait 0.1" };
 	}
 
-	// One pistol shot toward the field, then the bullet reported on the first enemy's head or body.
+	// One shot toward the field.
+	public static readonly string[] Fire = { "mouse 400 300", "fire on", "wait 0.1", "fire off" };
+
+	// A shot, then the bullet reported on the first enemy's head or body.
 	public static string[] Shoot(string part, int times = 1)
 	{
-		return Enumerable.Repeat(new[] { "mouse 400 300", "fire on", "wait 0.1", "fire off", "touch Bullet(Clone) " + part, "wait 0.5" }, times).SelectMany(c => c).ToArray();
+		return Enumerable.Repeat(Fire.Append("touch Bullet(Clone) " + part).Append("wait 0.5"), times).SelectMany(c => c).ToArray();
 	}
 
 	// An enemy left at the barricade breaks it and kills the player.
