@@ -121,6 +121,7 @@ public static class Program
 	// The physics engine reports a contact: each side's scripts are given the other's collider.
 	static void Contact(string message, string a, string b)
 	{
+		EngineHost.StartPending();
 		Collider first = Find(a, g => g.GetComponent<Collider>()?.enabled == true).GetComponent<Collider>();
 		Collider second = Find(b, g => g.GetComponent<Collider>()?.enabled == true && g != first.gameObject).GetComponent<Collider>();
 		first.gameObject.SendMessage(message, second, SendMessageOptions.DontRequireReceiver);

@@ -146,7 +146,12 @@ static class Scenes
 	static void Shop()
 	{
 		GameObject shop = Obj("Shop");
-		Fill(shop.AddComponent<ShopLoader>(), typeof(GameObject), typeof(Slider), typeof(Text), typeof(Image));
+		var loader = shop.AddComponent<ShopLoader>();
+		Fill(loader, typeof(GameObject), typeof(Slider), typeof(Text), typeof(Image));
+		Func<string, GameObject> part = name => (GameObject)typeof(ShopLoader).GetField(name).GetValue(loader);
+		for (int n = 2; n <= 8; n++)
+			part("Weap" + n + "Equip").transform.parent = part("Weapon" + n + "Upgrade").transform;
+		loader.Weap1Equip.SetActive(false);
 		Loader(shop);
 		MainCamera();
 	}

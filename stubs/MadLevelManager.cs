@@ -13,7 +13,7 @@ namespace MadLevelManager
 		public enum Type { Other, Level }
 
 		static readonly string[][] levels = File.ReadAllLines(Path.Combine(AppContext.BaseDirectory, "MadLevelConfiguration.txt"))
-			.Where(l => l.Contains('|')).Select(l => l.Split('|').Select(p => p.Trim()).ToArray()).ToArray();
+			.Where(l => l.Contains('|') && !l.StartsWith('#')).Select(l => l.Split('|').Select(p => p.Trim()).ToArray()).ToArray();
 
 		public static string arguments = "";
 		public static string currentLevelName = levels[0][0];

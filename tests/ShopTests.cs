@@ -14,12 +14,13 @@ public class ShopTests
 	[Fact]
 	public void ShopScreenShowsTheSavedStateAndOneAd()
 	{
-		string output = Play.Run(Saved, [.. Shop, "wait 0.1", "show Money", "show Weapon1Slider", "show Weapon1Text", "show Weapon2Buy", "show Weapon2Upgrade", "show Slot1Image", "show Slot2Image"]);
+		string output = Play.Run(Saved, [.. Shop, "wait 0.1", "show Money", "show Weapon1Slider", "show Weapon1Text", "show Weapon2Buy", "show Weapon2Upgrade", "show Weap2Equip", "show Slot1Image", "show Slot2Image"]);
 		Assert.Contains("text: You have : 1000 $,", output);
 		Assert.Contains("Weapon1Slider: active, position (0.00, 0.00, 0.00)\n  slider: 1\n", output);
 		Assert.Contains("text: Upgrade for 100 $,", output);
 		Assert.Contains("Weapon2Buy: active", output);
 		Assert.Contains("Weapon2Upgrade: inactive", output);
+		Assert.Contains("Weap2Equip: inactive", output);
 		Assert.Contains("Slot1Image: active, position (0.00, 0.00, 0.00)\n  image: weapon1,", output);
 		Assert.Contains("Slot2Image: active, position (0.00, 0.00, 0.00)\n  image: object,", output);
 		Assert.Equal(1, Play.Count(output, "interstitial ad shown"));

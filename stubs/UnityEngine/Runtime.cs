@@ -117,13 +117,23 @@ namespace UnityEngine
 		public static AsyncOperation LoadLevelAsync(int index)
 		{
 			var op = new AsyncOperation();
-			Engine.loads.Add((index, false, op));
+			if (InBuild(index))
+				Engine.loads.Add((index, false, op));
 			return op;
 		}
 
 		public static void LoadLevelAdditive(int index)
 		{
-			Engine.loads.Add((index, true, null));
+			if (InBuild(index))
+				Engine.loads.Add((index, true, null));
+		}
+
+		static bool InBuild(int index)
+		{
+			if (index >= 0 && index < Engine.scenes.Count)
+				return true;
+			Debug.LogError("Scene with build index " + index + " couldn't be loaded because it has not been added to the build settings.");
+			return false;
 		}
 
 		public static void Quit()
