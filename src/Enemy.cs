@@ -57,9 +57,9 @@ public class Enemy : MonoBehaviour
             //if have stop running
             set_speed = 0;
         }
-        // Before the first contact this overrides the zero above, so the enemy walks even while
-        // walls exist.
-        if (collided == false)
+        // Before the first contact this overrides the zero above, so a living enemy walks even
+        // while walls exist.
+        if (collided == false && !dead)
         {
             set_speed = moveSpeed;
         }
@@ -80,7 +80,7 @@ public class Enemy : MonoBehaviour
             StartCoroutine(Death());
         }
 
-        if (attack && Time.time > nextFire)//if time is more than nextFire
+        if (attack && !dead && Time.time > nextFire)//if time is more than nextFire
         {
             // Hits the first PlayerMain-tagged object once every fireRate seconds; at least one
             // must exist or the index throws.
@@ -97,7 +97,7 @@ public class Enemy : MonoBehaviour
             // removes 0.002.
             c.a -= (Time.deltaTime) / HPtime;//fade out over HPtime seconds
             healthBar.material.color = c;
-            if (c.a == 0) { faded = false; }//stop fading
+            if (c.a <= 0) { faded = false; }//stop fading
         }
     }
 

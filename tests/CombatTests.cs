@@ -131,7 +131,7 @@ public class CombatTests
 	{
 		string output = Play.Run(Play.Defaults + "BarricadeLevel = 2\n", [.. Play.Level(1), "wait 1", "show Zombie1(Clone)", "touch Zombie1(Clone) Barricade", "wait 0.02",
 			"show Zombie1(Clone)", "show BarricadeSlider", "wait 1.02", "show BarricadeSlider", .. Play.Shoot("Head"),
-			"show Zombie1(Clone)", "show MoneyText", "show MoneyUpdate", "show KillsText", "wait 1", "tag Enemy", "prefs"]);
+			"show Zombie1(Clone)", "show MoneyText", "show MoneyUpdate", "show KillsText", "wait 1", "show BarricadeSlider", "tag Enemy", "prefs"]);
 		Assert.Contains("velocity: (-2.00, 0.00, 0.00)\n  animator: trigger , bools \n", output);
 		Assert.Contains("velocity: (-0.00, 0.00, 0.00)\n  animator: trigger Attack, bools \n", output);
 		Assert.Contains("slider: 84\n", output);
@@ -141,7 +141,15 @@ public class CombatTests
 		Assert.Contains("text: + 10 $,", output);
 		Assert.Contains("text: Kills: 1,", output);
 		Assert.Contains("\nZombie1(Clone), Zombie1(Clone)\n", output);
+		Assert.Contains("slider: 68\nZombie1(Clone), Zombie1(Clone)\n", output);
 		Assert.Contains("PlayerPref_MONEY = 10\n", output);
+	}
+
+	[Fact]
+	public void EnemyKilledBeforeAnyContactStopsWalking()
+	{
+		string output = Play.Run(Play.Defaults, [.. Play.Level(1), "wait 1", .. Play.Shoot("Head"), "show Zombie1(Clone)"]);
+		Assert.EndsWith("velocity: (-0.00, 0.00, 0.00)\n  animator: trigger , bools Death=True\n", output);
 	}
 
 	[Theory]
