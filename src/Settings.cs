@@ -11,7 +11,7 @@ public class Settings : MonoBehaviour
 
 	void Start ()
     {
-        gameVolume = PlayerPrefs.GetFloat("Game Volume");
+        gameVolume = PlayerPrefs.GetFloat("Game Volume", .6f);
 
         VolumeSlider.value = gameVolume;
     }
