@@ -44,7 +44,6 @@ public class GameController : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		StartCoroutine (SpawmWaves ());
 		if (!string.IsNullOrEmpty (MadLevelManager.MadLevel.arguments)) {
 			Argument = MadLevelManager.MadLevel.arguments;
 		}
@@ -211,6 +210,7 @@ public class GameController : MonoBehaviour {
 			waveWait = 3;
 			spawmWait = 1.5f;
 		}
+		StartCoroutine (SpawmWaves ());
 		AmountIncrease = 100f / Rounds;
 		AdsInfo = PlayerPrefs.GetString ("ShowAds");
 		interstitial = new InterstitialAd ("YOUR_AD_UNIT_ID");

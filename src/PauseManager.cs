@@ -3,6 +3,7 @@ using UnityEngine;
 public class PauseManager : MonoBehaviour {
 	public GameObject PauseMenu;
 	bool isEnabled;
+	float resumeTimeScale;
     void Start () {
 	}
 
@@ -13,14 +14,14 @@ public class PauseManager : MonoBehaviour {
 	}
 	public void Pause(){
 		if (isEnabled == false) {
-		
+			resumeTimeScale = Time.timeScale;
 			PauseMenu.SetActive (true);
 			isEnabled = true;
 		} else {
 			PauseMenu.SetActive (false);
 			isEnabled = false;
         }
-        Time.timeScale = (Time.timeScale == 0 ? 1 : 0);
+        Time.timeScale = (isEnabled ? 0 : resumeTimeScale);
 	}
 	public void Quit(){
 		Application.Quit ();

@@ -146,7 +146,7 @@ public class PlayerController : MonoBehaviour
             AmmoF = Ammo3;
             if (Slot3 == "weapon2")
             {
-                fireRate = 1.0f;
+                fireRate = 0.8f;
                 reloadRate = 1.5f;
             }
             

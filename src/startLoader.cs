@@ -23,8 +23,10 @@ public class StartLoader : MonoBehaviour {
 		if(PlayerPrefs.HasKey("Game Volume")){
 			AudioListener.volume = PlayerPrefs.GetFloat("Game Volume");
 		}
-		else
+		else {
 			PlayerPrefs.SetFloat("Game Volume", gameVolume);
+			AudioListener.volume = gameVolume;
+		}
 		StartingInfo = PlayerPrefs.GetInt("StartingInfo");
 		if(StartingInfo < 1){
 			PlayerPrefs.SetInt ("StartingInfo", StartingValue);
