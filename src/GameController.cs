@@ -32,7 +32,6 @@ public class GameController : MonoBehaviour {
 	public float barricadeHealth;
 	public Slider barricadeSlider;
 	bool ended;
-	float TimerAmount;
 	float AmountIncrease;
     public GameObject[] EnTargets;
     public GameObject StartingPanel;
@@ -293,7 +292,6 @@ public class GameController : MonoBehaviour {
 		while (CountRounds < Rounds) {
 			for (int i = 0; i < hazardCount; i++) {
 				Vector3 spawmPosition = new Vector3 (spawmer.position.x, UnityEngine.Random.Range (spawmer.position.y - spawmValues.y, spawmer.position.y + spawmValues.y), UnityEngine.Random.Range (spawmer.position.z - spawmValues.z, spawmer.position.z + spawmValues.z));
-				Quaternion spawmRotation = Quaternion.identity;
 				if (Argument == "LEVEL 1" || Argument == "LEVEL 2") {
 					enemy = enemies [UnityEngine.Random.Range (0, 1)];
 				} else if (Argument == "LEVEL 3" || Argument == "LEVEL 4" || Argument == "LEVEL 5") {
@@ -388,9 +386,7 @@ public class GameController : MonoBehaviour {
 				yield return new WaitForSeconds (spawmWait);
 			}
 			CountRounds++;
-			TimerAmount = RoundTimer.value;
-			TimerAmount = TimerAmount + AmountIncrease;
-			RoundTimer.value = TimerAmount;
+			RoundTimer.value += AmountIncrease;
 			yield return new WaitForSeconds (waveWait);
 		}
 	}
